@@ -76,11 +76,11 @@ public class MainMenuScreen : GUIItemsManager
 	{
 		switch (ExternalInterfaceHandler.Instance.BuildType) 
 		{
-		// Free shows both buttons, Custom hides both, and Premium hides only Remove Ads, leaving
-		// Leaderboard as it is.
+		// Free shows both buttons (Remove Ads while ads are not removed), Custom hides both, and
+		// Premium hides only Remove Ads, leaving Leaderboard as it is.
 		case eEXTERNAL_Build_Type.Free:
 			{
-				_RemoveAds.gameObject.SetActive(true);
+				_RemoveAds.gameObject.SetActive(DataHandler.GetIsAdsRemoved() == false);
 				_Leaderboard.gameObject.SetActive(true);
 			}
 			break;			
