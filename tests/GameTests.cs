@@ -172,11 +172,9 @@ public class GameTests
 	[Fact]
 	public void SoundToggleFlipsTheSavedStatusAndMusic()
 	{
-		AudioSource music = null;
 		string strOut = Start("Free", "click SoundOn", "show");
-		music = GameObject.Find("GameManager").GetComponent<AudioSource>();
 		Assert.Contains("[SoundOff SoundOff]", strOut);
-		Assert.False(DataHandler.GetSoundStatus() || music.isPlaying);
+		Assert.False(DataHandler.GetSoundStatus() || GameObject.Find("GameManager").GetComponent<AudioSource>().isPlaying);
 		Assert.Contains("[SoundOn SoundOn]", Start("Free", "click SoundOff", "show"));
 		Assert.True(DataHandler.GetSoundStatus() && GameObject.Find("GameManager").GetComponent<AudioSource>().isPlaying);
 	}
