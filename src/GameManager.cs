@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
 	int miLevelScore;
 	int miTargetScore;
 	bool mbIsGameOver;
-	bool mbIslevelComplete;
+	bool mbIsLevelComplete;
 	bool mbIsGamePlayActive;
 	
 	public int CurrentLevel
@@ -44,9 +44,9 @@ public class GameManager : MonoBehaviour
 		get{ return mbIsGameOver;}
 	}
 	
-	public bool IslevelComplete
+	public bool IsLevelComplete
 	{
-		get{ return mbIslevelComplete;}
+		get{ return mbIsLevelComplete;}
 	}
 	
 	public bool IsGamePlayActive
@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour
 	
 	void StartLevel()
 	{
-		_IsGameOver = mbIsGameOver = mbIslevelComplete = false;
+		_IsGameOver = mbIsGameOver = mbIsLevelComplete = false;
 		mbIsGamePlayActive = true;
 		mGamePlayScreen.UpdateText();
 	}
@@ -158,14 +158,14 @@ public class GameManager : MonoBehaviour
 		{
 			_IsGameOver = true;
 			mbIsGamePlayActive = false;
-			mbIslevelComplete = miLevelScore >= miTargetScore;
-			mbIsGameOver = !mbIslevelComplete;
-			if(mbIslevelComplete)
+			mbIsLevelComplete = miLevelScore >= miTargetScore;
+			mbIsGameOver = !mbIsLevelComplete;
+			if(mbIsLevelComplete)
 			{
 				PlayerPrefs.SetInt("NextLevel", miCurrentLevel + 1);
 				PlayerPrefs.SetInt("LevelStatus", 1);
 			}
-			DataHandler.SetStateSavedStatus(mbIslevelComplete);
+			DataHandler.SetStateSavedStatus(mbIsLevelComplete);
 			Invoke("OnLevelEnd", _fLevelEndDelay);
 		}
 		return iPoints;

@@ -7,7 +7,7 @@ using UnityEngine;
 public class GamePausedScreen : GUIItemsManager 
 {
 	GameManager mGameManager;
-	TileManager mTileManger;
+	TileManager mTileManager;
 	
 	GUIText mgtLevelNumber;
 	GUIText mgtBestScore;
@@ -26,7 +26,7 @@ public class GamePausedScreen : GUIItemsManager
 		Init();
 		
 		mGameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
-		mTileManger = GameObject.Find("TileManager").GetComponent<TileManager>();
+		mTileManager = GameObject.Find("TileManager").GetComponent<TileManager>();
 		
 		mgtLevelNumber = transform.Find("LevelText").GetComponent<GUIText>();
 		mgtBestScore = transform.Find("BestText").GetComponent<GUIText>();
@@ -50,7 +50,7 @@ public class GamePausedScreen : GUIItemsManager
 	{
 		if(item.name == "HomeButton")
 		{
-			OnHomeButtonClikcked();
+			OnHomeButtonClicked();
 		}
 		else if(item.name == "PlayButton")
 		{
@@ -63,7 +63,7 @@ public class GamePausedScreen : GUIItemsManager
 		
 	}
 	
-	void OnHomeButtonClikcked()
+	void OnHomeButtonClicked()
 	{
 		Debug.Log("Pause Home Button");
 		// The save must run before the level objects are destroyed, or it would record an emptied
@@ -75,7 +75,7 @@ public class GamePausedScreen : GUIItemsManager
 			mGameManager.PlayClickSound();
 		}
 		mGameManager.DestroyAllLevelObjects();
-		mTileManger.DisableTiles();
+		mTileManager.DisableTiles();
 		mbIsButtonClicked = true;
 		
 		mGameManager.CloseGamePlayScreenManager();

@@ -129,7 +129,7 @@ public class MainMenuScreen : GUIItemsManager
 				// A disabled Continue still receives clicks, and this flag is what blocks them.
 				if(mbIsContinueButtonDisable == false)
 				{
-					OnContinueButtonCliked();
+					OnContinueButtonClicked();
 				}
 			}
 			
@@ -160,7 +160,7 @@ public class MainMenuScreen : GUIItemsManager
 		}
 	}
 	
-	void OnContinueButtonCliked()
+	void OnContinueButtonClicked()
 	{
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_FullScreen_Ads);
 		// The screen manager closes now, while the game screen is created after mfExitTime.

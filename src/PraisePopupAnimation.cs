@@ -33,7 +33,7 @@ public class PraisePopupAnimation : MonoBehaviour
 	
 	void Update () 
 	{
-		if(mGameManager.IsGamePlayActive == true || mGameManager.IslevelComplete == true || mGameManager.IsGameOver == true)
+		if(mGameManager.IsGamePlayActive == true || mGameManager.IsLevelComplete == true || mGameManager.IsGameOver == true)
 		{
 			// The target is fixed from the Start position, so the rise stops at _fDy even if the
 			// fade is slower.

@@ -32,7 +32,7 @@ public class ScoreAnimation : MonoBehaviour
 	
 	void Update () 
 	{
-		if(mGameManager.IsGamePlayActive == true || mGameManager.IslevelComplete == true || mGameManager.IsGameOver == true)
+		if(mGameManager.IsGamePlayActive == true || mGameManager.IsLevelComplete == true || mGameManager.IsGameOver == true)
 		{
 			// The target is taken from the Start position, so the text never rises more than _fDy.
 			transform.position = Vector3.MoveTowards(transform.position, new Vector3(mv3Pos.x, mv3Pos.y + _fDy, mv3Pos.z),Time.deltaTime * _fMoveSpeed );
