@@ -14,7 +14,7 @@ public class MainMenuScreen : GUIItemsManager
 	GUIToggleButton mscrSoundToggleButton;
 	public Texture2D _tContinueDisableButton;
 	
-	GUIText _gtHighScore;
+	GUIText mgtHighScore;
 	
 	GameObject mObjContinueButton;
 	GameObject mObjAdsRemoveButton;
@@ -37,16 +37,16 @@ public class MainMenuScreen : GUIItemsManager
 		Init();
 		
 		mGameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
-		MenuItemExitAnim _exitAnim = transform.Find("BackGroundImage").gameObject.GetComponent<MenuItemExitAnim>();
+		MenuItemExitAnim exitAnim = transform.Find("BackGroundImage").gameObject.GetComponent<MenuItemExitAnim>();
 		
 		// Delay before the game screen is created: exit start delay plus duration, minus 0.27 s.
 		// For example, 0.2 + 0.5 - 0.27 = 0.43 s, so it appears slightly before the exit animation
 		// ends.
-		mfExitTime = _exitAnim._InitialStartDelay + _exitAnim._Duration - 0.27f;
+		mfExitTime = exitAnim._InitialStartDelay + exitAnim._Duration - 0.27f;
 		
 		mObjAdsRemoveButton = transform.Find("RemoveAdsButton").gameObject;
 		mObjContinueButton = transform.Find("ContinueButton").gameObject;
-		_gtHighScore = transform.Find("HighScoreText").guiText;
+		mgtHighScore = transform.Find("HighScoreText").guiText;
 		moSoundButton = transform.Find("SoundToggleButton").gameObject;
 		mscrSoundToggleButton = moSoundButton.GetComponent<GUIToggleButton>();
 		
@@ -312,7 +312,7 @@ public class MainMenuScreen : GUIItemsManager
 	
 	void UpdateHighScoreText()
 	{
-		_gtHighScore.text = ""+DataHandler.GetLevelBestScore();
+		mgtHighScore.text = ""+DataHandler.GetLevelBestScore();
 	}
 	
 	void SetSoundButtonStatus()
